@@ -1,0 +1,7 @@
+public enum Mode
+{
+    NormalMode,
+    MatchMode,
+    InfiniteMode,
+    PayMode
+}
