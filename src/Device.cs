@@ -7,7 +7,7 @@ using UnityEngine;
 /// OnStay and OnExit.
 /// </summary>
 [RequireComponent(typeof(Rigidbody2D), typeof(Collider2D))]
-[RequireComponent(typeof(Animation), typeof(AudioClip))]
+[RequireComponent(typeof(Animation), typeof(AudioSource))]
 /// <summary>
 /// 设备基类
 /// 包含函数：
@@ -73,7 +73,7 @@ public abstract class Device : MonoBehaviour
     protected virtual void Awake()
     {
         _anim = GetComponent<Animation>();
-        _audio = GetComponent<AudioClip>();
+        _audio = GetComponent<AudioSource>().clip;
         _collider = GetComponent<Collider2D>();
     }
 
