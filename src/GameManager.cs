@@ -102,8 +102,9 @@ public class GameManager : Singleton<GameManager>
     public void BackTitle()
     {
         UIManager.Instance.TurnToTitlePanel();
-        // The table is destroyed; time scale stays as it was.
+        // The table is destroyed, and time and input run again for the next game.
         Destroy(desk);
+        Resume();
     }
 
     public void Quit()
