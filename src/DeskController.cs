@@ -66,6 +66,7 @@ public class DeskController : Singleton<DeskController>
     public void Init(GameObject desk)
     {
         _desk = desk.transform;
+        currentBallCount = 0;
 
         _firePoint = GameObject.FindGameObjectWithTag("FirePoint").transform;
         FlipperLA = GameObject.FindGameObjectWithTag("FliperAL").GetComponent<Rigidbody2D>();
@@ -154,8 +155,8 @@ public class DeskController : Singleton<DeskController>
 
     void Fire()
     {
-        // currentBallCount is never lowered here, so no more than ballCount balls are ever
-        // launched. If the limit has been reached, toFire stays set.
+        // currentBallCount starts at 0 in Init, so no more than ballCount balls are launched in a
+        // game. If the limit has been reached, toFire stays set.
         if (toFire && currentBallCount < Singleton<GameManager>.Instance.ballCount)
         {
             currentBallCount++;
