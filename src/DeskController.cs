@@ -119,11 +119,12 @@ public class DeskController : Singleton<DeskController>
             // back to 10.
             float currentAngle = Mathf.Abs(_desk.rotation.eulerAngles.z);
             currentAngle = currentAngle < 30f ? currentAngle : 360f - currentAngle;
-            // A step that reaches 30° from level is undone. The flag stays set, so the step is
-            // retried every frame, and returning skips the B tilt for this frame.
+            // A step that reaches 30° from level is undone and its request dropped; returning
+            // skips the B tilt for this frame.
             if (currentAngle >= 30f)
             {
                 _desk.Rotate(Vector3.back * angle);
+                toRotateA = false;
                 return;
             }
             else
@@ -139,11 +140,12 @@ public class DeskController : Singleton<DeskController>
             _desk.Rotate(Vector3.back * angle);
             float currentAngle = Mathf.Abs(_desk.rotation.eulerAngles.z);
             currentAngle = currentAngle < 30f ? currentAngle : 360f - currentAngle;
-            // Same ±30° limit as A, but with no early return; the flag also stays set when the
-            // step is undone.
+            // Same ±30° limit as A, but with no early return; the request is also dropped when
+            // the step is undone.
             if (currentAngle >= 30f)
             {
                 _desk.Rotate(Vector3.forward * angle);
+                toRotateB = false;
             }
             else
             {

@@ -24,8 +24,8 @@ public class InputManager : Singleton<InputManager>
         if (enable) Singleton<DeskController>.Instance.toFlipRB = !Singleton<DeskController>.Instance.toFlipRB;
     }
     /// <summary>
-    /// Tilt requests only ever set the flag; DeskController clears it once a step within the limit
-    /// succeeds.
+    /// Tilt requests only ever set the flag; DeskController clears it once the step is taken or
+    /// undone at the limit.
     /// </summary>
     public void OnRotate_A(InputValue value)
     {
