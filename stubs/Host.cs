@@ -128,6 +128,7 @@ namespace UnityEngine
             if (!g._awake) return;
             screen.Append($"{indent}{g.name} {g.transform.position} rot {g.transform.eulerAngles.z:0.#}");
             if (g.GetComponent<Rigidbody2D>() is Rigidbody2D body) screen.Append($" vel {body.velocity}");
+            if (g.GetComponent<Camera>() is Camera camera) screen.Append($" size {camera.orthographicSize:0.##}");
             if (g.GetComponent<Text>() is Text text) screen.Append($" text \"{text.text}\"");
             if (g.GetComponent<TextMesh>() is TextMesh mesh) screen.Append($" text \"{mesh.text}\" {mesh.color}");
             if (g.GetComponent<Light2D>() is Light2D light) screen.Append(light.enabled ? " light on" : " light off");
