@@ -24,10 +24,16 @@ public static class Program
         for (string line; (line = Console.ReadLine()) != null;) yield return line;
     }
 
-    /// <summary>A fresh scene, then the events, until their end or Application.Quit.</summary>
+    /// <summary>A fresh scene, then the events.</summary>
     public static void Run(IEnumerable<string> lines)
     {
         Host.Load(Scene.Build);
+        Play(lines);
+    }
+
+    /// <summary>The events, until their end or Application.Quit.</summary>
+    public static void Play(IEnumerable<string> lines)
+    {
         foreach (string line in lines)
         {
             Console.WriteLine("> " + line);
