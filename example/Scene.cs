@@ -26,7 +26,7 @@ public static class Scene
         return component;
     }
 
-    private static FieldInfo Field(Type type, string name) =>
+    public static FieldInfo Field(Type type, string name) =>
         type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) ?? Field(type.BaseType, name);
 
     /// <summary>A device with its collider, score and a blank clip named after it.</summary>

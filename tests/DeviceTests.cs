@@ -22,7 +22,7 @@ public class DeviceTests
         TextMesh popup = Find("PopupText(Clone)").GetComponent<TextMesh>();
         Assert.True(popup.gameObject.activeSelf);
         Assert.Equal("50", popup.text);
-        Assert.Contains(popup.color, (Color[])Field(UIManager.Instance, "_colorList").GetValue(UIManager.Instance));
+        Assert.Contains(popup.color, (Color[])Scene.Field(typeof(UIManager), "_colorList").GetValue(UIManager.Instance));
         Play("wait 0.6");
         Assert.False(popup.gameObject.activeSelf);
     }
@@ -166,8 +166,8 @@ public class DeviceTests
     {
         Run();
         BreakField field = ((GameObject)Resources.Load("NormalModeDesk")).transform.Find("BreakFieldA").GetComponent<BreakField>();
-        Field(field, "playerTag").SetValue(field, "");
-        Field(field, "player").SetValue(field, playerSet ? GameManager.PlayerB : null);
+        Scene.Field(typeof(BreakField), "playerTag").SetValue(field, "");
+        Scene.Field(typeof(BreakField), "player").SetValue(field, playerSet ? GameManager.PlayerB : null);
         Play(Game("hit BreakFieldA", "wait 0.02"));
         Assert.Equal(playerSet ? "100" : "0", Score("PlayerB"));
         Assert.Equal("0", Score("PlayerA"));
@@ -178,8 +178,8 @@ public class DeviceTests
     private static GameObject BuffGame(string buff)
     {
         Run();
-        Field(GameManager.Instance, "buffPrefabList").SetValue(GameManager.Instance,
-            ((List<GameObject>)Field(GameManager.Instance, "buffPrefabList").GetValue(GameManager.Instance)).Where(b => b.name == buff).ToList());
+        Scene.Field(typeof(GameManager), "buffPrefabList").SetValue(GameManager.Instance,
+            ((List<GameObject>)Scene.Field(typeof(GameManager), "buffPrefabList").GetValue(GameManager.Instance)).Where(b => b.name == buff).ToList());
         Play(Game(_beaterA.Concat(new[] { "hit BuffCreater", "leave BuffCreater" }).ToArray()));
         return Find(buff + "(Clone)");
     }

@@ -43,7 +43,7 @@ public class GameTests
         foreach (string fliper in new[] { "FliperAL", "FliperAR", "FliperBL", "FliperBR" })
         {
             Fliper component = Find(fliper).GetComponent<Fliper>();
-            Assert.Same(fliper[6] == 'A' ? GameManager.PlayerA : GameManager.PlayerB, Field(component, "owner").GetValue(component));
+            Assert.Same(fliper[6] == 'A' ? GameManager.PlayerA : GameManager.PlayerB, Scene.Field(typeof(Fliper), "owner").GetValue(component));
         }
         Assert.Equal("0", Score("PlayerA"));
         Assert.Equal("0", Score("PlayerB"));

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +13,7 @@ public static class Events
     /// <summary>A fresh scene, the events, and what they printed.</summary>
     public static string Run(params string[] lines)
     {
-        Host.Load(global::Scene.Build);
+        Host.Load(Scene.Build);
         return Play(lines);
     }
 
@@ -45,11 +44,4 @@ public static class Events
     public static Rigidbody2D LastBall => Host.LastActive("Ball").GetComponent<Rigidbody2D>();
 
     public static string Score(string player) => Find(player).GetComponent<UnityEngine.UI.Text>().text;
-
-    public static FieldInfo Field(object target, string name)
-    {
-        for (Type type = target.GetType(); ; type = type.BaseType)
-            if (type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo field)
-                return field;
-    }
 }
