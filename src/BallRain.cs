@@ -33,7 +33,7 @@ public class BallRain : MonoBehaviour
         {
             // _posArray must not be empty; x is picked within _xClamp and y from one of the listed
             // heights.
-            var ball = Ball.CreateBall(Singleton<GameManager>.Instance.GetRandomBall(),
+            var ball = Ball.CreateBall(GameManager.Instance.GetRandomBall(),
                 new Vector2(Random.Range(_xClamp.x, _xClamp.y),_posArray.GetRandomElement()));
 
             // Only balls spawned below y = 0 are pushed upward; the others simply fall.

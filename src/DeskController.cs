@@ -159,10 +159,10 @@ public class DeskController : Singleton<DeskController>
     {
         // currentBallCount starts at 0 in Init, so no more than ballCount balls are launched in a
         // game. If the limit has been reached, toFire stays set.
-        if (toFire && currentBallCount < Singleton<GameManager>.Instance.ballCount)
+        if (toFire && currentBallCount < GameManager.Instance.ballCount)
         {
             currentBallCount++;
-            Ball b = Ball.CreateBall(Singleton<GameManager>.Instance.GetRandomBall(), _firePoint.position);
+            Ball b = Ball.CreateBall(GameManager.Instance.GetRandomBall(), _firePoint.position);
             b.GetComponent<Rigidbody2D>().AddForce(Vector2.up * 1000);
             // Clearing the flag means one request launches exactly one ball.
             toFire = false;

@@ -9,19 +9,19 @@ public class InputManager : Singleton<InputManager>
     public bool enable = true;
     public void OnFlip_LA(InputValue value)
     {
-        if (enable) Singleton<DeskController>.Instance.toFlipLA = !Singleton<DeskController>.Instance.toFlipLA;
+        if (enable) DeskController.Instance.toFlipLA = !DeskController.Instance.toFlipLA;
     }
     public void OnFlip_RA(InputValue value)
     {
-        if (enable) Singleton<DeskController>.Instance.toFlipRA = !Singleton<DeskController>.Instance.toFlipRA;
+        if (enable) DeskController.Instance.toFlipRA = !DeskController.Instance.toFlipRA;
     }
     public void OnFlip_LB(InputValue value)
     {
-        if (enable) Singleton<DeskController>.Instance.toFlipLB = !Singleton<DeskController>.Instance.toFlipLB;
+        if (enable) DeskController.Instance.toFlipLB = !DeskController.Instance.toFlipLB;
     }
     public void OnFlip_RB(InputValue value)
     {
-        if (enable) Singleton<DeskController>.Instance.toFlipRB = !Singleton<DeskController>.Instance.toFlipRB;
+        if (enable) DeskController.Instance.toFlipRB = !DeskController.Instance.toFlipRB;
     }
     /// <summary>
     /// Tilt requests only ever set the flag; DeskController clears it once the step is taken or
@@ -29,26 +29,26 @@ public class InputManager : Singleton<InputManager>
     /// </summary>
     public void OnRotate_A(InputValue value)
     {
-        if (enable) Singleton<DeskController>.Instance.toRotateA = true;
+        if (enable) DeskController.Instance.toRotateA = true;
     }
     public void OnRotate_B(InputValue value)
     {
-        if (enable) Singleton<DeskController>.Instance.toRotateB = true;
+        if (enable) DeskController.Instance.toRotateB = true;
     }
     public void OnFire(InputValue value)
     {
-        if (enable) Singleton<DeskController>.Instance.toFire = !Singleton<DeskController>.Instance.toFire;
+        if (enable) DeskController.Instance.toFire = !DeskController.Instance.toFire;
     }
     /// <summary>
     /// Back and debug respond even when enable is false.
     /// </summary>
     public void OnEsc(InputValue value)
     {
-        Singleton<UIManager>.Instance.Back();
+        UIManager.Instance.Back();
     }
     public void OnDebug(InputValue value)
     {
         Debug.Log("Debug模式");
-        Singleton<DebugManager>.Instance.enable = !Singleton<DebugManager>.Instance.enable;
+        DebugManager.Instance.enable = !DebugManager.Instance.enable;
     }
 }
