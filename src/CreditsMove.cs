@@ -7,24 +7,24 @@ public class CreditsMove : MonoBehaviour
     [SerializeField]
     private iTween.EaseType easeType = iTween.EaseType.linear;
 
-    private RectTransform rb;
+    private RectTransform rectTransform;
 
-    private float y;
-    private float SC;
+    private float height;
+    private float screenHeight;
 
     private void Awake()
     {
-        rb = GetComponent<RectTransform>();
+        rectTransform = GetComponent<RectTransform>();
         // Height and screen size are read once, so later resizes are ignored.
-        y = rb.sizeDelta.y;
-        SC = Screen.height;
+        height = rectTransform.sizeDelta.y;
+        screenHeight = Screen.height;
     }
     private void OnEnable()
     {
         print(Screen.height);
         // Duration is distance / speed, measured from 0. For example, height 1800 and screen 1080
         // give 2340, which takes 234 s at speed 10.
-        var targetY = y + SC * 0.5f;
+        var targetY = height + screenHeight * 0.5f;
         iTween.MoveTo(
             gameObject,
             iTween.Hash(
@@ -36,6 +36,6 @@ public class CreditsMove : MonoBehaviour
     private void OnDisable()
     {
         // Resets the position so that the next enable scrolls again from the start.
-        rb.anchoredPosition = Vector2.zero;
+        rectTransform.anchoredPosition = Vector2.zero;
     }
 }
