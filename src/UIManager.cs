@@ -131,9 +131,9 @@ public class UIManager : Singleton<UIManager>
     }
     public void CreateWorldTextPopup(Transform parent, string text, Vector3 localPosition, int fontSize, Vector3 finalPopupPosition, float popupTime)
     {
-        GameObject gameObject = PoolManager.Release(_popupText,localPosition);
-        TextMesh textMesh = gameObject.GetComponent<TextMesh>();
-        Transform popupTransform = textMesh.transform; ;
+        GameObject popup = PoolManager.Release(_popupText,localPosition);
+        TextMesh textMesh = popup.GetComponent<TextMesh>();
+        Transform popupTransform = textMesh.transform;
         textMesh.text = text;
         // Random colour from _colorList; the text colour ignores the method name.
         textMesh.color = UtilsClass.GetRandomElement<Color>(_colorList);
@@ -150,7 +150,7 @@ public class UIManager : Singleton<UIManager>
             if (popupTime <= 0f)
             {
                 // Deactivated, not destroyed, so the pool reuses it.
-                gameObject.SetActive(false);
+                popup.SetActive(false);
 
                 return true;
             }
