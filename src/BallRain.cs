@@ -39,8 +39,8 @@ public class BallRain : MonoBehaviour
             // Only balls spawned below y = 0 are pushed upward; the others simply fall.
             if (ball.transform.position.y < 0)
             {
-                var speedModule = Random.Range(_forceClamp.x, _forceClamp.y);
-                ball.GetComponent<Rigidbody2D>().AddForce(Vector2.up * speedModule);
+                var forceMagnitude = Random.Range(_forceClamp.x, _forceClamp.y);
+                ball.GetComponent<Rigidbody2D>().AddForce(Vector2.up * forceMagnitude);
             }
 
             yield return new WaitForSeconds(repeatTime);

@@ -41,10 +41,10 @@ public class Buff_MoreBall : Device
                 // always up and to the right of the source ball's velocity.
                 Vector2 randvel = new(Random.Range(0, 100), Random.Range(0, 100));
 
-                Ball ballComponentA = Ball.CreateBall(ball.transform.position);
-                ballComponentA.beater = ball.beater;
+                Ball newBall = Ball.CreateBall(ball.transform.position);
+                newBall.beater = ball.beater;
                 // Direction comes from the source velocity plus offset; magnitude is _launchForce.
-                ballComponentA.rb.AddForce((ball.rb.velocity + randvel).normalized * _launchForce);
+                newBall.rb.AddForce((ball.rb.velocity + randvel).normalized * _launchForce);
             }
             DestorySelf();
         }        
