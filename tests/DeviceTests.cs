@@ -1,4 +1,4 @@
-// Jobs 7 to 17 of the jobs list: scoring, sound and the table's devices, buffs and the ball rain.
+// Scoring, sound and the table's devices, buffs and the ball rain.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,5 @@
-// Jobs 1 to 6 and 18 to 21 of the jobs list: menus, games, launching, flippers, tilt, pause,
-// debug balls, credits, the search light and the frame rate.
+// Menus, games, launching, flippers, tilt, pause, debug balls, credits, the search light and the
+// frame rate.
 using System.Linq;
 using UnityEngine;
 using Xunit;
